@@ -5,7 +5,7 @@ namespace NORVOLOR.Intel.IPP
     /// </summary>
     public enum FourierFlag
     {
-        Unknown = 0,
+        Undefined = 0,
         DivFwdByN = 0x01,
         DivInvByN = 0x02,
         DivBySqrtN = 0x04,

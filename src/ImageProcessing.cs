@@ -1998,7 +1998,7 @@ namespace NORVOLOR.Intel.IPP
 			// The algorithm mode, ROI shape and normalisation are bit flags packed into one int.
 			// The same value must reach both the buffer-size query and the correlation call, or
 			// the buffer may not fit.
-			int algType = (int)IppAlgType.ippAlgAuto | (int)roiShape | (int)normOp;
+			int algType = (int)IppAlgType.IppAlgAuto | (int)roiShape | (int)normOp;
 
 			int bufferSize;
 			IppStatus ippStatusBuffer = UnsafeNativeMethods.ippiCrossCorrNormGetBufferSize(

@@ -1,0 +1,87 @@
+/*
+ * Stand-in for the native IPP library (NORVOLOR.Native.IPP.dll), which cannot be had here.
+ * This project's own C, built into libNORVOLOR.Native.IPP.dll.so so that the DllImports of
+ * src/Native/UnsafeNativeMethods.cs find it on Linux. It implements only the entry points the
+ * wrappers call, written from those declarations and their comments.
+ * This header holds the shared types, status codes and helpers; each area has a file of its own.
+ */
+#ifndef NORVOLOR_IPP_STUB_H
+#define NORVOLOR_IPP_STUB_H
+
+#include <math.h>
+#include <stddef.h>
+#include <stdint.h>
+#include <stdlib.h>
+#include <string.h>
+
+typedef uint8_t Ipp8u;
+typedef uint16_t Ipp16u;
+typedef int16_t Ipp16s;
+typedef uint32_t Ipp32u;
+typedef int32_t Ipp32s;
+typedef int64_t Ipp64s;
+typedef float Ipp32f;
+typedef double Ipp64f;
+typedef int IppStatus;
+
+typedef struct { int width, height; } IppiSize;
+typedef struct { int x, y; } IppiPoint;
+typedef struct { int x, y, width, height; } IppiRect;
+typedef struct { float re, im; } Ipp32fc;
+
+/* Status codes: the values of src/IppStatus.cs. */
+enum {
+    ippStsNoError = 0,
+    ippStsDivByZero = 2,
+    ippStsErr = -2,
+    ippStsBadArgErr = -5,
+    ippStsSizeErr = -6,
+    ippStsNullPtrErr = -8,
+    ippStsMemAllocErr = -9,
+    ippStsDivByZeroErr = -10,
+    ippStsNotSupportedModeErr = -14,
+    ippStsStepErr = -16,
+    ippStsFftOrderErr = -17,
+    ippStsFftFlagErr = -18,
+    ippStsMirrorFlipErr = -22,
+    ippStsInterpolationErr = -23,
+    ippStsMaskSizeErr = -33,
+    ippStsLUTNofLevelsErr = -106,
+    ippStsHistoNofLevelsErr = -107,
+    ippStsLzoBrokenStreamErr = -214,
+    ippStsBorderErr = -225
+};
+
+/* Enumerations passed by value, with the values of their C# counterparts. */
+enum { ippRndZero = 0, ippRndNear = 1, ippRndFinancial = 2 };
+enum { ipp8u = 1, ipp16u = 5, ipp16s = 7, ipp32s = 11, ipp32f = 13, ipp64f = 19 };
+enum { ippBorderRepl = 1, ippBorderMirror = 3, ippBorderConst = 6 };
+enum { ippNearest = 1, ippLinear = 2, ippCubic = 6, ippSuper = 8 };
+
+/* Row y of an image whose rows are step bytes apart. */
+#define ROW(T, p, step, y) ((T *)((char *)(p) + (ptrdiff_t)(y) * (step)))
+
+/* Argument checks shared by the image calls: null pointer, roi below 1, step below one row. */
+#define CHECK_PTR(p) do { if (!(p)) return ippStsNullPtrErr; } while (0)
+#define CHECK_ROI(r) do { if ((r).width < 1 || (r).height < 1) return ippStsSizeErr; } while (0)
+#define CHECK_STEP(step, r, T, ch) \
+    do { if ((step) < (r).width * (int)sizeof(T) * (ch)) return ippStsStepErr; } while (0)
+#define CHECK_LEN(p, n) do { CHECK_PTR(p); if ((n) < 1) return ippStsSizeErr; } while (0)
+
+static inline double clampd(double v, double lo, double hi) { return v < lo ? lo : v > hi ? hi : v; }
+
+/* Rounds by IppRoundMode: Zero truncates, Near goes to nearest even, Financial half away from zero. */
+static inline double round_mode(double v, int mode)
+{
+    return mode == ippRndZero ? trunc(v) : mode == ippRndFinancial ? round(v) : nearbyint(v);
+}
+
+/* Rounds to nearest even, then saturates to the integer type's range. */
+#define SAT_8U(v) ((Ipp8u)clampd(nearbyint(v), 0, 255))
+#define SAT_16U(v) ((Ipp16u)clampd(nearbyint(v), 0, 65535))
+#define SAT_16S(v) ((Ipp16s)clampd(nearbyint(v), -32768, 32767))
+
+/* 64-byte aligned block of bytes, null for a non-positive length; freed with free(). */
+void *ipp_stub_alloc(int64_t bytes);
+
+#endif
