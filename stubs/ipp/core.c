@@ -109,6 +109,7 @@ const char *ippGetStatusString(IppStatus code)
     case ippStsMirrorFlipErr: return "Invalid mirror axis";
     case ippStsInterpolationErr: return "Invalid interpolation";
     case ippStsMaskSizeErr: return "Invalid mask size";
+    case ippStsChannelOrderErr: return "Invalid channel order";
     case ippStsLUTNofLevelsErr: return "A look-up table needs at least two levels";
     case ippStsHistoNofLevelsErr: return "A histogram needs at least two levels";
     case ippStsLzoBrokenStreamErr: return "The LZO stream is broken";

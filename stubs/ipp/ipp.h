@@ -46,6 +46,7 @@ enum {
     ippStsMirrorFlipErr = -22,
     ippStsInterpolationErr = -23,
     ippStsMaskSizeErr = -33,
+    ippStsChannelOrderErr = -60,
     ippStsLUTNofLevelsErr = -106,
     ippStsHistoNofLevelsErr = -107,
     ippStsLzoBrokenStreamErr = -214,
@@ -67,6 +68,28 @@ enum { ippNearest = 1, ippLinear = 2, ippCubic = 6, ippSuper = 8 };
 #define CHECK_STEP(step, r, T, ch) \
     do { if ((step) < (r).width * (int)sizeof(T) * (ch)) return ippStsStepErr; } while (0)
 #define CHECK_LEN(p, n) do { CHECK_PTR(p); if ((n) < 1) return ippStsSizeErr; } while (0)
+#define CHECK_IMAGE(p, step, r, T, ch) do { CHECK_PTR(p); CHECK_ROI(r); CHECK_STEP(step, r, T, ch); } while (0)
+
+/* Visits pixel x of row y over a roi; PIX is item x of row y of an image. */
+#define FOR_ROI(r) for (int y = 0; y < (r).height; y++) for (int x = 0; x < (r).width; x++)
+#define PIX(T, p, step, x, y) (ROW(T, p, step, y)[x])
+
+/*
+ * name(pSrc, srcStep, pDst, dstStep, roi, ...): for the first n items of each pixel, with v the
+ * source item, the destination item becomes expr. A source pixel holds sch items, a destination
+ * pixel dch. The extra parameters follow roi.
+ */
+#define MAP_IMAGE(name, S, D, sch, dch, n, expr, ...) \
+    IppStatus name(const S *pSrc, int srcStep, D *pDst, int dstStep, IppiSize roi, ##__VA_ARGS__) \
+    { \
+        CHECK_IMAGE(pSrc, srcStep, roi, S, sch); \
+        CHECK_IMAGE(pDst, dstStep, roi, D, dch); \
+        FOR_ROI(roi) for (int c = 0; c < (n); c++) { \
+            S v = PIX(const S, pSrc, srcStep, x * (sch) + c, y); \
+            PIX(D, pDst, dstStep, x * (dch) + c, y) = (D)(expr); \
+        } \
+        return ippStsNoError; \
+    }
 
 static inline double clampd(double v, double lo, double hi) { return v < lo ? lo : v > hi ? hi : v; }
 
@@ -80,8 +103,9 @@ static inline double round_mode(double v, int mode)
 #define SAT_8U(v) ((Ipp8u)clampd(nearbyint(v), 0, 255))
 #define SAT_16U(v) ((Ipp16u)clampd(nearbyint(v), 0, 65535))
 #define SAT_16S(v) ((Ipp16s)clampd(nearbyint(v), -32768, 32767))
+#define SAT_32F(v) ((Ipp32f)(v))
 
 /* 64-byte aligned block of bytes, null for a non-positive length; freed with free(). */
-void *ipp_stub_alloc(int64_t bytes);
+__attribute__((visibility("hidden"))) void *ipp_stub_alloc(int64_t bytes);
 
 #endif
