@@ -136,22 +136,14 @@ static void ycc_to_rgb(const double in[3], double out[3])
 /* Runs f on the first three channels of every pixel, type ipp8u, ipp16u or ipp32f. */
 static IppStatus convert(const void *pSrc, int srcStep, void *pDst, int dstStep, IppiSize roi, int type, int ch, colour_fn f)
 {
-    int size = type == ipp8u ? 1 : type == ipp16u ? 2 : 4;
     double scale = type == ipp8u ? 255 : type == ipp16u ? 65535 : 1;
     CHECK_PTR(pSrc); CHECK_PTR(pDst); CHECK_ROI(roi);
-    if (srcStep < roi.width * ch * size || dstStep < roi.width * ch * size) return ippStsStepErr;
+    if (srcStep < roi.width * ch * item_size(type) || dstStep < roi.width * ch * item_size(type)) return ippStsStepErr;
     FOR_ROI(roi) {
-        const char *s = ROW(const char, pSrc, srcStep, y) + (ptrdiff_t)x * ch * size;
-        char *d = ROW(char, pDst, dstStep, y) + (ptrdiff_t)x * ch * size;
         double in[3], out[3];
-        for (int c = 0; c < 3; c++)
-            in[c] = (type == ipp8u ? ((const Ipp8u *)s)[c] : type == ipp16u ? ((const Ipp16u *)s)[c] : ((const Ipp32f *)s)[c]) / scale;
+        for (int c = 0; c < 3; c++) in[c] = load_item(ITEM(pSrc, srcStep, type, ch, x, y, c), type) / scale;
         f(in, out);
-        for (int c = 0; c < 3; c++) {
-            if (type == ipp8u) ((Ipp8u *)d)[c] = SAT_8U(out[c] * scale);
-            else if (type == ipp16u) ((Ipp16u *)d)[c] = SAT_16U(out[c] * scale);
-            else ((Ipp32f *)d)[c] = (Ipp32f)out[c];
-        }
+        for (int c = 0; c < 3; c++) store_item(ITEM(pDst, dstStep, type, ch, x, y, c), type, out[c] * scale);
     }
     return ippStsNoError;
 }

@@ -105,6 +105,23 @@ static inline double round_mode(double v, int mode)
 #define SAT_16S(v) ((Ipp16s)clampd(nearbyint(v), -32768, 32767))
 #define SAT_32F(v) ((Ipp32f)(v))
 
+/* Item access by type code (ipp8u, ipp16u, ipp16s, ipp32f): size, value, and rounded saturated store. */
+static inline int item_size(int type) { return type == ipp8u ? 1 : type == ipp32f ? 4 : 2; }
+static inline double load_item(const void *p, int type)
+{
+    return type == ipp8u ? *(const Ipp8u *)p : type == ipp16u ? *(const Ipp16u *)p
+         : type == ipp16s ? *(const Ipp16s *)p : *(const Ipp32f *)p;
+}
+static inline void store_item(void *p, int type, double v)
+{
+    if (type == ipp8u) *(Ipp8u *)p = SAT_8U(v);
+    else if (type == ipp16u) *(Ipp16u *)p = SAT_16U(v);
+    else if (type == ipp16s) *(Ipp16s *)p = SAT_16S(v);
+    else *(Ipp32f *)p = (Ipp32f)v;
+}
+/* Item c of pixel (x, y) in an image of ch items a pixel. */
+#define ITEM(p, step, type, ch, x, y, c) (ROW(char, p, step, y) + ((ptrdiff_t)(x) * (ch) + (c)) * item_size(type))
+
 /* 64-byte aligned block of bytes, null for a non-positive length; freed with free(). */
 __attribute__((visibility("hidden"))) void *ipp_stub_alloc(int64_t bytes);
 
