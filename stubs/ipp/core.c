@@ -109,6 +109,8 @@ const char *ippGetStatusString(IppStatus code)
     case ippStsMirrorFlipErr: return "Invalid mirror axis";
     case ippStsInterpolationErr: return "Invalid interpolation";
     case ippStsMaskSizeErr: return "Invalid mask size";
+    case ippStsDivisorErr: return "The divisor is zero";
+    case ippStsNumChannelsErr: return "Unsupported number of channels";
     case ippStsChannelOrderErr: return "Invalid channel order";
     case ippStsLUTNofLevelsErr: return "A look-up table needs at least two levels";
     case ippStsHistoNofLevelsErr: return "A histogram needs at least two levels";

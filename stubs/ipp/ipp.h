@@ -46,6 +46,8 @@ enum {
     ippStsMirrorFlipErr = -22,
     ippStsInterpolationErr = -23,
     ippStsMaskSizeErr = -33,
+    ippStsDivisorErr = -51,
+    ippStsNumChannelsErr = -53,
     ippStsChannelOrderErr = -60,
     ippStsLUTNofLevelsErr = -106,
     ippStsHistoNofLevelsErr = -107,
@@ -121,6 +123,12 @@ static inline void store_item(void *p, int type, double v)
 }
 /* Item c of pixel (x, y) in an image of ch items a pixel. */
 #define ITEM(p, step, type, ch, x, y, c) (ROW(char, p, step, y) + ((ptrdiff_t)(x) * (ch) + (c)) * item_size(type))
+
+/* A window of width x height whose anchor pixel sits at (x, y) within it. */
+typedef struct { int x, y, width, height; } window;
+/* The roi with the border a window needs, as doubles (filters.c). */
+__attribute__((visibility("hidden"))) IppStatus pad_image(const void *pSrc, int step, int type, IppiSize roi, window win,
+                                                          int border, double value, double *out);
 
 /* 64-byte aligned block of bytes, null for a non-positive length; freed with free(). */
 __attribute__((visibility("hidden"))) void *ipp_stub_alloc(int64_t bytes);
