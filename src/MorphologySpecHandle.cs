@@ -143,7 +143,7 @@ namespace NORVOLOR.Intel.IPP
                 }
                 catch
                 {
-                    UnsafeNativeMethods.ippFree(pSpec);
+                    this.Dispose();
                     throw;
                 }
             }
