@@ -102,6 +102,7 @@ const char *ippGetStatusString(IppStatus code)
     case ippStsNullPtrErr: return "Null pointer";
     case ippStsMemAllocErr: return "Memory allocation failed or a buffer is too small";
     case ippStsDivByZeroErr: return "Division by zero";
+    case ippStsOutOfRangeErr: return "Argument out of range";
     case ippStsNotSupportedModeErr: return "Mode not supported";
     case ippStsStepErr: return "Step smaller than one row";
     case ippStsFftOrderErr: return "Invalid FFT order";

@@ -39,6 +39,7 @@ enum {
     ippStsNullPtrErr = -8,
     ippStsMemAllocErr = -9,
     ippStsDivByZeroErr = -10,
+    ippStsOutOfRangeErr = -11,
     ippStsNotSupportedModeErr = -14,
     ippStsStepErr = -16,
     ippStsFftOrderErr = -17,
