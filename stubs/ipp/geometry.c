@@ -6,9 +6,6 @@
  */
 #include "ipp.h"
 
-/* Interpolation codes of src/IppiInterpolationTypes.cs. */
-enum { NearestNeighbor = 1, Linear = 2, Cubic = 4, SuperSampling = 8 };
-
 typedef struct {
     IppiSize src, dst;
     int interpolation;

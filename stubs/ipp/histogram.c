@@ -126,7 +126,6 @@ IppStatus ippiHistogram_8u_C4R(const Ipp8u *pSrc, int srcStep, IppiSize roi, Ipp
  * level[k] <= v < level[k + 1] becomes value[k] (nearest), the line between the two points
  * (linear) or the cubic through the four neighbouring points (cubic); others stay as they are.
  */
-enum { NearestNeighbor = 1, Linear = 2, Cubic = 4 };
 typedef struct {
     int interpolation;
     int channels;

@@ -58,9 +58,9 @@ enum {
 
 /* Enumerations passed by value, with the values of their C# counterparts. */
 enum { ippRndZero = 0, ippRndNear = 1, ippRndFinancial = 2 };
-enum { ipp8u = 1, ipp16u = 5, ipp16s = 7, ipp32s = 11, ipp32f = 13, ipp64f = 19 };
+enum { ipp8u = 1, ipp16u = 5, ipp16s = 7, ipp32s = 11, ipp32f = 13 };
 enum { ippBorderRepl = 1, ippBorderMirror = 3, ippBorderConst = 6 };
-enum { ippNearest = 1, ippLinear = 2, ippCubic = 6, ippSuper = 8 };
+enum { NearestNeighbor = 1, Linear = 2, Cubic = 4, SuperSampling = 8 }; /* IppiInterpolationTypes */
 
 /* Row y of an image whose rows are step bytes apart. */
 #define ROW(T, p, step, y) ((T *)((char *)(p) + (ptrdiff_t)(y) * (step)))
