@@ -8,7 +8,7 @@
 static int border_index(int i, int n, int border)
 {
     if (border == ippBorderMirror) i = i < 0 ? -i : i >= n ? 2 * (n - 1) - i : i;
-    return i < 0 ? 0 : i >= n ? n - 1 : i;
+    return clampi(i, 0, n - 1);
 }
 
 /*

@@ -18,7 +18,6 @@ static double cubic_weight(double t)
     t = fabs(t);
     return t <= 1 ? (1.5 * t - 2.5) * t * t + 1 : t < 2 ? ((-0.5 * t + 2.5) * t - 4) * t + 2 : 0;
 }
-static int clamp_to(int v, int lo, int hi) { return v < lo ? lo : v > hi ? hi : v; }
 
 /* Samples item c at (sx, sy); neighbours outside the rectangle r repeat its edge pixels. */
 static double sample(const void *pSrc, int step, int type, int ch, int c, double sx, double sy, int interpolation, IppiRect r)
@@ -26,7 +25,7 @@ static double sample(const void *pSrc, int step, int type, int ch, int c, double
     int x0 = (int)floor(sx), y0 = (int)floor(sy), first = 0, taps = 2;
     double sum = 0;
     if (interpolation == NearestNeighbor) {
-        int nx = clamp_to((int)floor(sx + 0.5), r.x, r.x + r.width - 1), ny = clamp_to((int)floor(sy + 0.5), r.y, r.y + r.height - 1);
+        int nx = clampi((int)floor(sx + 0.5), r.x, r.x + r.width - 1), ny = clampi((int)floor(sy + 0.5), r.y, r.y + r.height - 1);
         return load_item(ITEM(pSrc, step, type, ch, nx, ny, c), type);
     }
     if (interpolation == Cubic) { first = -1; taps = 4; }
@@ -34,7 +33,7 @@ static double sample(const void *pSrc, int step, int type, int ch, int c, double
         for (int i = first; i < first + taps; i++) {
             double wx = interpolation == Cubic ? cubic_weight(sx - (x0 + i)) : 1 - fabs(sx - (x0 + i));
             double wy = interpolation == Cubic ? cubic_weight(sy - (y0 + j)) : 1 - fabs(sy - (y0 + j));
-            int px = clamp_to(x0 + i, r.x, r.x + r.width - 1), py = clamp_to(y0 + j, r.y, r.y + r.height - 1);
+            int px = clampi(x0 + i, r.x, r.x + r.width - 1), py = clampi(y0 + j, r.y, r.y + r.height - 1);
             sum += wx * wy * load_item(ITEM(pSrc, step, type, ch, px, py, c), type);
         }
     return sum;

@@ -95,6 +95,7 @@ enum { NearestNeighbor = 1, Linear = 2, Cubic = 4, SuperSampling = 8 }; /* IppiI
     }
 
 static inline double clampd(double v, double lo, double hi) { return v < lo ? lo : v > hi ? hi : v; }
+static inline int clampi(int v, int lo, int hi) { return v < lo ? lo : v > hi ? hi : v; }
 
 /* Rounds by IppRoundMode: Zero truncates, Near goes to nearest even, Financial half away from zero. */
 static inline double round_mode(double v, int mode)

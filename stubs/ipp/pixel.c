@@ -206,7 +206,6 @@ IppStatus ippiSet_32f_C1MR(Ipp32f value, Ipp32f *pDst, int dstStep, IppiSize roi
  * The source sits at (left, top) of the larger destination and its edge pixels repeat outward.
  * In place, pSrc is the source inside the destination buffer, and only the border is written.
  */
-static int clampi(int v, int lo, int hi) { return v < lo ? lo : v > hi ? hi : v; }
 #define REPLICATE_BORDER(S, T) \
     static IppStatus replicate_##S(const T *pSrc, int srcStep, IppiSize srcRoi, T *pDst, int dstStep, \
                                    IppiSize dstRoi, int top, int left, int borderOnly) \
