@@ -265,6 +265,7 @@ namespace NORVOLOR.Intel.Tests
                 float* p = pf;
                 var e = Assert.Throws<IppException>(() => SignalProcessing.Sum(p, 0));
                 Assert.Equal(IppStatus.SizeError, e.IppResult);
+                Assert.Equal(IppUtils.GetMessageForIppStatus(IppStatus.SizeError), e.Message);
                 e = Assert.Throws<IppException>(() => SignalProcessing.Copy(p, p, 0));
                 Assert.Equal(IppStatus.SizeError, e.IppResult);
                 e = Assert.Throws<IppException>(() => SignalProcessing.Sum((float*)null, 1));
