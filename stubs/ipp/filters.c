@@ -5,6 +5,9 @@
  */
 #include "ipp.h"
 
+/* The border types the filters take. */
+static int known_border(int border) { return border == ippBorderRepl || border == ippBorderMirror || border == ippBorderConst; }
+
 static int border_index(int i, int n, int border)
 {
     if (border == ippBorderMirror) i = i < 0 ? -i : i >= n ? 2 * (n - 1) - i : i;
@@ -21,7 +24,7 @@ IppStatus pad_image(const void *pSrc, int step, int type, IppiSize roi, window w
     int w = roi.width + win.width - 1, h = roi.height + win.height - 1;
     CHECK_IMAGE(pSrc, step, roi, char, item_size(type));
     CHECK_PTR(out);
-    if (border != ippBorderRepl && border != ippBorderMirror && border != ippBorderConst) return ippStsBorderErr;
+    if (!known_border(border)) return ippStsBorderErr;
     for (int y = 0; y < h; y++)
         for (int x = 0; x < w; x++) {
             int sx = x - win.x, sy = y - win.y;
@@ -32,11 +35,6 @@ IppStatus pad_image(const void *pSrc, int step, int type, IppiSize roi, window w
     return ippStsNoError;
 }
 
-/* Bytes of the padded copy of a roi for a window. */
-static int padded_size(IppiSize roi, IppiSize mask)
-{
-    return (roi.width + mask.width - 1) * (roi.height + mask.height - 1) * (int)sizeof(double);
-}
 /* A window centred at ((width - 1) / 2, (height - 1) / 2). */
 static window centred(IppiSize mask) { return (window){ (mask.width - 1) / 2, (mask.height - 1) / 2, mask.width, mask.height }; }
 
@@ -200,7 +198,7 @@ IppStatus ippiFilterGaussianInit(IppiSize roi, int kernelSize, float sigma, int 
     if (kernelSize < 3 || kernelSize % 2 == 0) return ippStsMaskSizeErr;
     if (!(sigma > 0)) return ippStsBadArgErr;
     if (numChannels != 1) return ippStsNumChannelsErr;
-    if (borderType != ippBorderRepl && borderType != ippBorderMirror && borderType != ippBorderConst) return ippStsBorderErr;
+    if (!known_border(borderType)) return ippStsBorderErr;
     pSpec->size = kernelSize;
     pSpec->border = borderType;
     for (int i = 0; i < kernelSize; i++) {

@@ -128,7 +128,11 @@ static inline void store_item(void *p, int type, double v)
 
 /* A window of width x height whose anchor pixel sits at (x, y) within it. */
 typedef struct { int x, y, width, height; } window;
-/* The roi with the border a window needs, as doubles (filters.c). */
+/* Bytes of the padded copy of a roi for a width x height window, and the copy itself (filters.c). */
+static inline int padded_size(IppiSize roi, IppiSize mask)
+{
+    return (roi.width + mask.width - 1) * (roi.height + mask.height - 1) * (int)sizeof(double);
+}
 __attribute__((visibility("hidden"))) IppStatus pad_image(const void *pSrc, int step, int type, IppiSize roi, window win,
                                                           int border, double value, double *out);
 

@@ -14,7 +14,7 @@ typedef struct {
 /* The buffer holds the padded roi as doubles, then one eroded roi for opening. */
 static int morph_buffer_size(IppiSize roi, IppiSize mask)
 {
-    return (roi.width + mask.width - 1) * (roi.height + mask.height - 1) * (int)sizeof(double) + roi.width * roi.height;
+    return padded_size(roi, mask) + roi.width * roi.height;
 }
 
 static IppStatus morph_get_size(IppiSize roi, IppiSize mask, int *pSpecSize, int *pBufferSize)
