@@ -144,7 +144,7 @@ namespace NORVOLOR.Intel.IPP
 
             UnsafeNativeMethods.IppsFFTSpec_C_64f* pFFTSpec;
             // FFT init returns the spec pointer through pFFTSpec, and that pointer lies inside
-            // pSpec, so pSpec itself is never stored.
+            // pSpec, so pSpec is kept apart for the free.
             IppUtils.VerifyIppStatus(UnsafeNativeMethods.ippsFFTInit_C_64f(&pFFTSpec, order, (int)flag, hint, (int*)pSpec, (int*)pInit));
 
             if (initBufferSize > 0)
@@ -152,14 +152,20 @@ namespace NORVOLOR.Intel.IPP
                 UnsafeNativeMethods.ippFree(pInit);
             }
 
-            // ReleaseHandle frees this pointer, not pSpec, so the spec must begin at the start of
-            // its buffer for the free to match the allocation.
+            // The handle is the spec the transforms take; ReleaseHandle frees pSpec, the
+            // allocation it lies in.
+            SpecBuffer = pSpec;
             this.SetHandle((System.IntPtr)pFFTSpec);
         }
         /// <summary>
         /// Internal buffer handle.
         /// </summary>
         internal unsafe byte* WorkBuffer { get; }
+
+        /// <summary>
+        /// Allocation that holds the spec, which may begin inside it.
+        /// </summary>
+        internal unsafe void* SpecBuffer { get; }
 
         /// <summary>
         /// When overridden in a derived class, executes the code required to free the handle.
@@ -175,7 +181,7 @@ namespace NORVOLOR.Intel.IPP
             }
             if (handle != System.IntPtr.Zero)
             {
-                UnsafeNativeMethods.ippFree(handle.ToPointer());
+                UnsafeNativeMethods.ippFree(SpecBuffer);
             }
             return true;
         }

@@ -1984,10 +1984,10 @@ namespace NORVOLOR.Intel.IPP
 		public static IppiSize GetConvFullDataSize(IppiSize src1Size, IppiSize src2Size)
 		{
 			IppiSize newSize = new IppiSize();
-			// Each dimension takes the larger of the two inputs. A 640x480 image and a 31x31
-			// template give 640x480.
-			newSize.width = (src1Size.width > src2Size.width) ? src1Size.width : src2Size.width;
-			newSize.height = (src1Size.height > src2Size.height) ? src1Size.height : src2Size.height;
+			// Each dimension is the sum of the two inputs less one, the full-shape output. A 640x480
+			// image and a 31x31 template give 670x510.
+			newSize.width = src1Size.width + src2Size.width - 1;
+			newSize.height = src1Size.height + src2Size.height - 1;
 			return newSize;
 		}
 

@@ -62,6 +62,18 @@ namespace NORVOLOR.Intel.IPP
         /// <exception cref="SerializationException">The class name is null or <see cref="Exception.HResult" /> is zero (0).</exception>
         protected IppException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            this.IppResult = (IppStatus)info.GetInt32(nameof(IppResult));
+        }
+
+        /// <summary>
+        /// Stores the exception's data, with <see cref="IppResult"/>, for serialization.
+        /// </summary>
+        /// <param name="info">The <see cref="SerializationInfo" /> that receives the serialized object data.</param>
+        /// <param name="context">The <see cref="StreamingContext" /> of the destination.</param>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue(nameof(IppResult), (int)this.IppResult);
         }
 
         /// <summary>

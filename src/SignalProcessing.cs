@@ -557,7 +557,7 @@ namespace NORVOLOR.Intel.IPP
                 if (pTopKBuffer != null && pIndexArray != null)
                 {
                     // Initialises the destination values and index slots before selection starts.
-                    IppUtils.VerifyIppStatus(UnsafeNativeMethods.ippsTopKInit_32s(pDst, pIndexArray, k));
+                    IppUtils.VerifyIppStatus(UnsafeNativeMethods.ippsTopKInit_32f(pDst, pIndexArray, k));
                     // The arguments 0 and 4 are handed to the native call unchanged.
                     IppUtils.VerifyIppStatus(UnsafeNativeMethods.ippsTopK_32f(pSrc, 0, 4, dataLength, pDst, pIndexArray, k, topKMode, pTopKBuffer));
                 }

@@ -110,7 +110,7 @@ namespace NORVOLOR.Intel.Tests
 
             var imageSize = new IppiSize(w, h);
             var templateSize = new IppiSize(3, 3);
-            Assert.Equal(imageSize, ImageProcessing.GetConvFullDataSize(imageSize, templateSize));
+            Assert.Equal(new IppiSize(10, 9), ImageProcessing.GetConvFullDataSize(imageSize, templateSize));
             float[] valid = new float[6 * 5], same = new float[w * h], full = new float[10 * 9];
             fixed (float* pi = image, pt = template, pv = valid, ps = same, pf = full)
             {

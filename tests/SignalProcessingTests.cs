@@ -207,15 +207,19 @@ namespace NORVOLOR.Intel.Tests
             float[] sorted = (float[])data.Clone();
             int[] index = new int[7];
             float[] top = new float[3];
-            fixed (float* ps = sorted, pd = data, pt = top)
+            // Values all below zero: the destination must start below every one of them.
+            float[] negative = { -3, -1, -2 }, topNegative = new float[2];
+            fixed (float* ps = sorted, pd = data, pt = top, pn = negative, ptn = topNegative)
             fixed (int* pi = index)
             {
                 SignalProcessing.SortIndexAscent(ps, pi, 7);
                 SignalProcessing.TopK(pd, 7, pt, 3);
+                SignalProcessing.TopK(pn, 3, ptn, 2);
             }
             Assert.Equal(new float[] { 1, 1, 1.5f, 2.5f, 3, 4, 9 }, sorted);
             Assert.Equal(new[] { 1, 6, 3, 5, 0, 2, 4 }, index);
             Assert.Equal(new float[] { 9, 4, 3 }, top);
+            Assert.Equal(new float[] { -1, -2 }, topNegative);
         }
 
         [Fact]

@@ -983,7 +983,7 @@ namespace NORVOLOR.Intel.IPP.Native
         [DllImport(LibName)]
         internal static extern unsafe IppStatus ippsTopKGetBufferSize(long srcLen, long dstLen, IppDataType dataType, IppTopKMode hint, long* bufSize);
         [DllImport(LibName)]
-        internal static extern unsafe IppStatus ippsTopKInit_32s(float* pDstValue, long* pDstIndex, long dstLen);
+        internal static extern unsafe IppStatus ippsTopKInit_32f(float* pDstValue, long* pDstIndex, long dstLen);
         [DllImport(LibName)]
         internal static extern unsafe IppStatus ippsZero_8u(byte* pDst, int length);
         [DllImport(LibName)]

@@ -151,18 +151,22 @@ IppStatus ippsFFTGetSize_C_64f(int order, int flag, int hint, int *pSpecSize, in
 {
     int n;
     (void)hint;
+    IppStatus status;
     if (!order_length(order, &n)) return ippStsFftOrderErr;
-    return get_size(n, 1, flag, pSpecSize, pSpecBufferSize, pBufferSize);
+    if ((status = get_size(n, 1, flag, pSpecSize, pSpecBufferSize, pBufferSize)) == ippStsNoError) *pSpecSize += 64;
+    return status;
 }
-/* Builds the spec at the start of pSpec and returns that same pointer through ppFFTSpec. */
+/* Builds the spec at the first 64-byte boundary past the start of pSpec (GetSize reserves the 64
+ * bytes) and returns that pointer, inside pSpec, through ppFFTSpec. */
 IppStatus ippsFFTInit_C_64f(fourier_spec **ppFFTSpec, int order, int flag, int hint, int *pSpec, int *pSpecBuffer)
 {
     int n;
     IppStatus status;
     (void)hint; (void)pSpecBuffer;
-    CHECK_PTR(ppFFTSpec);
+    CHECK_PTR(ppFFTSpec); CHECK_PTR(pSpec);
+    fourier_spec *spec = (fourier_spec *)(((uintptr_t)pSpec + 64) & ~(uintptr_t)63);
     if (!order_length(order, &n)) return ippStsFftOrderErr;
-    if ((status = init_spec(n, 1, flag, 1, (fourier_spec *)pSpec)) == ippStsNoError) *ppFFTSpec = (fourier_spec *)pSpec;
+    if ((status = init_spec(n, 1, flag, 1, spec)) == ippStsNoError) *ppFFTSpec = spec;
     return status;
 }
 IppStatus ippsFFTFwd_CToC_64f(const Ipp64f *pSrcRe, const Ipp64f *pSrcIm, Ipp64f *pDstRe, Ipp64f *pDstIm,

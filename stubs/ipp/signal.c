@@ -220,7 +220,7 @@ IppStatus ippsTopKGetBufferSize(int64_t srcLen, int64_t dstLen, int dataType, in
     *pBufSize = sizeof(Ipp64s);
     return ippStsNoError;
 }
-IppStatus ippsTopKInit_32s(Ipp32f *pDstValue, Ipp64s *pDstIndex, int64_t dstLen)
+IppStatus ippsTopKInit_32f(Ipp32f *pDstValue, Ipp64s *pDstIndex, int64_t dstLen)
 {
     CHECK_PTR(pDstIndex);
     CHECK_LEN(pDstValue, dstLen);
