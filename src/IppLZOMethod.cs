@@ -11,6 +11,6 @@ namespace NORVOLOR.Intel.IPP
         LZO1XMT = 1,
 
         /// <summary> Defines LZO1X_1 algorithm with lower memory usage and with decreasing performance</summary>
-        ZO1X1ST = 2
+        LZO1X1ST = 2
     }
 }

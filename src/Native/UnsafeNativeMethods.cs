@@ -100,7 +100,7 @@ namespace NORVOLOR.Intel.IPP.Native
         /// Writes the library's current internal thread count into the pointed int.
         /// </summary>
         [DllImport(LibName)]
-        internal static extern unsafe IppStatus ippGetNumThreads(Int32* ippGetNumThreads);
+        internal static extern unsafe IppStatus ippGetNumThreads(Int32* pNumThreads);
         /// <summary>
         /// Applies process-wide, so it affects every concurrent caller of the threaded functions in
         /// this library.
@@ -328,7 +328,7 @@ namespace NORVOLOR.Intel.IPP.Native
         /// allocation.
         /// </summary>
         [DllImport(LibName)]
-        internal static extern unsafe IppStatus ippiCopyReplicateBorder_32f_C1IR(float* pSrc, int srcDstStep, IppiSize srcRoiSize, IppiSize dstRoiSize, int topBorderHeight, int leftborderwidth);
+        internal static extern unsafe IppStatus ippiCopyReplicateBorder_32f_C1IR(float* pSrc, int srcDstStep, IppiSize srcRoiSize, IppiSize dstRoiSize, int topBorderHeight, int leftBorderWidth);
         [DllImport(LibName)]
         internal static extern unsafe IppStatus ippiCopyReplicateBorder_32f_C1R(float* pSrc, int srcStep, IppiSize srcRoiSize, float* pDst, int dstStep, IppiSize dstRoiSize, int topBorderHeight, int leftBorderWidth);
         [DllImport(LibName)]
@@ -856,7 +856,7 @@ namespace NORVOLOR.Intel.IPP.Native
         [DllImport(LibName)]
         internal static extern unsafe IppStatus ippsThreshold_LTValGTVal_32f_I(float* pSrcDst, int dataLength, float thresholdLower, float valueLower, float thresholdHigher, float valueHigher);
         [DllImport(LibName)]
-        internal static extern unsafe IppStatus ippsThreshold_GTVal_32f(float* pSrc, float* pDst, int dataLength, float threshold, float replaceVvalue);
+        internal static extern unsafe IppStatus ippsThreshold_GTVal_32f(float* pSrc, float* pDst, int dataLength, float threshold, float replaceValue);
         [DllImport(LibName)]
         internal static extern unsafe IppStatus ippsThreshold_GT_32f_I(float* pSrc, int dataLength, float threshold);
         [DllImport(LibName)]
