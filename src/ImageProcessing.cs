@@ -956,7 +956,7 @@ namespace NORVOLOR.Intel.IPP
 		{
 			// Zero is the enum's default. It is treated as "not set" and rejected before the
 			// native call instead of being passed on as a real interpolation mode.
-			if(interpolation == 0)
+			if(interpolation == IppiInterpolationTypes.None)
 			{
 				throw new ArgumentException("Value of IppiInterpolationTypes not initialised.", "interpolation");
 			}
@@ -971,7 +971,7 @@ namespace NORVOLOR.Intel.IPP
 			Single* pxMap, Int32 xMapStep, Single* pyMap, Int32 yMapStep, Int16* pDst, Int32 dstStep,
 			IppiSize dstRoiSize, IppiInterpolationTypes interpolation)
 		{
-			if(interpolation == 0)
+			if(interpolation == IppiInterpolationTypes.None)
 			{
 				throw new ArgumentException("Value of IppiInterpolationTypes not initialised.", "interpolation");
 			}
@@ -1636,7 +1636,7 @@ namespace NORVOLOR.Intel.IPP
 		{
 			// Zero is the enum default and is rejected as "not set". Any other value is passed to
 			// the native call unchecked.
-			if (borderType == 0)
+			if (borderType == IppiBorderType.Unknown)
 			{
 				throw new ArgumentException("Value of IppiBorderType not initialised.", "borderType");
 			}
@@ -1665,7 +1665,7 @@ namespace NORVOLOR.Intel.IPP
 		public static unsafe void FilterMedianBorder(byte* pSrc, int srcStep, byte* pDst, int dstStep, IppiSize roiSize, IppiSize maskSize, 
 			IppiBorderType borderType, Byte borderValue)
 		{
-			if (borderType == 0)
+			if (borderType == IppiBorderType.Unknown)
 			{
 				throw new ArgumentException("Value of IppiBorderType not initialised.", "borderType");
 			}
@@ -1692,7 +1692,7 @@ namespace NORVOLOR.Intel.IPP
 		public static unsafe void FilterMedianBorder(Single* pSrc, Int32 srcStep, Single* pDst, Int32 dstStep,
 			IppiSize roiSize, IppiSize maskSize, IppiBorderType borderType, Single borderValue)
 		{
-			if (borderType == 0)
+			if (borderType == IppiBorderType.Unknown)
 			{
 				throw new ArgumentException("Value of IppiBorderType not initialised.", "borderType");
 			}
@@ -1722,7 +1722,7 @@ namespace NORVOLOR.Intel.IPP
 		public static unsafe void FilterGaussian(Byte* pSrc, Int32 srcStep, Byte* pDst, Int32 dstStep,
 			IppiSize roiSize, Int32 kernelSize, Single sigma, IppiBorderType borderType, Byte borderValue)
 		{
-			if (borderType == 0)
+			if (borderType == IppiBorderType.Unknown)
 			{
 				throw new ArgumentException("Value of IppiBorderType not initialised.", "borderType");
 			}
@@ -1765,7 +1765,7 @@ namespace NORVOLOR.Intel.IPP
 		public static unsafe void FilterGaussian(Single* pSrc, Int32 srcStep, Single* pDst, Int32 dstStep,
 			IppiSize roiSize, Int32 kernelSize, Single sigma, IppiBorderType borderType, Single borderValue)
 		{
-			if (borderType == 0)
+			if (borderType == IppiBorderType.Unknown)
 			{
 				throw new ArgumentException("Value of IppiBorderType not initialised.", "borderType");
 			}
@@ -1825,12 +1825,12 @@ namespace NORVOLOR.Intel.IPP
 		{
 			// Zero is the enum default for the mask size and is rejected as "not set". The border
 			// type is checked the same way next.
-			if (mask == 0)
+			if (mask == IppiMaskSize.Unknown)
 			{
 				throw new ArgumentException("Value of IppiMaskSize not initialised.", "mask");
 			}
 
-			if (borderType == 0)
+			if (borderType == IppiBorderType.Unknown)
 			{
 				throw new ArgumentException("Value of IppiBorderType not initialised.", "borderType");
 			}
@@ -1858,12 +1858,12 @@ namespace NORVOLOR.Intel.IPP
 		public static unsafe void FilterLowpassBorder(Single* pSrc, Int32 srcStep, Single* pDst, Int32 dstStep,
 			IppiSize roiSize, IppiMaskSize mask, IppiBorderType borderType, Single borderValue)
 		{
-			if (mask == 0)
+			if (mask == IppiMaskSize.Unknown)
 			{
 				throw new ArgumentException("Value of IppiMaskSize not initialised.", "mask");
 			}
 
-			if (borderType == 0)
+			if (borderType == IppiBorderType.Unknown)
 			{
 				throw new ArgumentException("Value of IppiBorderType not initialised.", "borderType");
 			}
