@@ -239,15 +239,15 @@ namespace NORVOLOR.Intel.MKL
         {
             // None of the three dummy scalars is read, because every matrix count is zero. They
             // exist only so the native routine gets valid pointers.
-            float nullptr = 0.0f;
-            float work = 0.0f;
+            float vt = 0.0f;
+            float u = 0.0f;
             float c = 0.0f;
             int ldu = n;
-            int sCVT = 0;
-            int sRU = 0;
-            int sC = 0;
+            int ncvt = 0;
+            int nru = 0;
+            int ncc = 0;
 
-            return UnsafeNativeMethods.LAPACKE_sbdsqr(MatrixLayout, 'U', n, sCVT, sRU, sC, d, e, &nullptr, 1, &work, ldu, &c, 1) == 0;
+            return UnsafeNativeMethods.LAPACKE_sbdsqr(MatrixLayout, 'U', n, ncvt, nru, ncc, d, e, &vt, 1, &u, ldu, &c, 1) == 0;
 
         }
 
