@@ -869,11 +869,11 @@ namespace NORVOLOR.Intel.IPP
 		public static unsafe void MinMaxIndx_C1R(Single* pSrc, Int32 srcStep, IppiSize roiSize, Single* pMin, Single* pMax,
 			out IppiPoint ptMinIndex, out IppiPoint ptMaxIndex)
 		{
-			IppiPoint ptM1, ptM2;
-			IppStatus ippStatus = UnsafeNativeMethods.ippiMinMaxIndx_32f_C1R(pSrc, srcStep, roiSize, pMin, pMax, &ptM1, &ptM2);
+			IppiPoint minIndex, maxIndex;
+			IppStatus ippStatus = UnsafeNativeMethods.ippiMinMaxIndx_32f_C1R(pSrc, srcStep, roiSize, pMin, pMax, &minIndex, &maxIndex);
 			IppUtils.VerifyIppStatus(ippStatus);
-			ptMinIndex = new IppiPoint(ptM1.x, ptM1.y);
-			ptMaxIndex = new IppiPoint(ptM2.x, ptM2.y);
+			ptMinIndex = minIndex;
+			ptMaxIndex = maxIndex;
 		}
 
 		/// <summary>

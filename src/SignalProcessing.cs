@@ -24,13 +24,10 @@ namespace NORVOLOR.Intel.IPP
         {
             UnsafeNativeMethods.IppsDFTSpec_C_64f* pSpecC = null;
  
-            unsafe
-            {
-                // Marks the following try/finally as a constrained region so the finally is
-                // prepared ahead of time and the release of the reference is not skipped by a late
-                // out-of-memory or thread abort.
-                RuntimeHelpers.PrepareConstrainedRegions();
-            }
+            // Marks the following try/finally as a constrained region so the finally is
+            // prepared ahead of time and the release of the reference is not skipped by a late
+            // out-of-memory or thread abort.
+            RuntimeHelpers.PrepareConstrainedRegions();
             // Set only when DangerousAddRef succeeds; the finally checks it so a failed AddRef is
             // never paired with a Release.
             bool refAdded = false;
@@ -48,12 +45,9 @@ namespace NORVOLOR.Intel.IPP
             }
             finally
             {
-                unsafe
+                if (refAdded)
                 {
-                    if (refAdded)
-                    {
-                        dftSpec.DangerousRelease();
-                    }
+                    dftSpec.DangerousRelease();
                 }
             }
         }
@@ -62,10 +56,7 @@ namespace NORVOLOR.Intel.IPP
         public static void FFTFwd_CToC(double* pSrcRe, double* pSrcIm, double* pDstRe, double* pDstIm, FFTSpecHandle_C_64f fftSpec)
         {
             UnsafeNativeMethods.IppsFFTSpec_C_64f* pSpecC = null;
-            unsafe
-            {
-                RuntimeHelpers.PrepareConstrainedRegions();
-            }
+            RuntimeHelpers.PrepareConstrainedRegions();
             // Same AddRef and Release pairing as the DFT wrapper, keeping the FFT spec alive for
             // the whole native call.
             bool refAdded = false;
@@ -78,12 +69,9 @@ namespace NORVOLOR.Intel.IPP
             }
             finally
             {
-                unsafe
+                if (refAdded)
                 {
-                    if (refAdded)
-                    {
-                        fftSpec.DangerousRelease();
-                    }
+                    fftSpec.DangerousRelease();
                 }
             }
         }
