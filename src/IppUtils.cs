@@ -97,7 +97,7 @@ namespace NORVOLOR.Intel.IPP
         internal static void VerifyIppStatus(IppStatus status)
         {
             // Negative statuses are errors; positive ones are warnings and pass without throwing.
-            if (status != IppStatus.NoError && status < IppStatus.NoError)
+            if (status < IppStatus.NoError)
             {
                 throw new IppException(status);
             }
